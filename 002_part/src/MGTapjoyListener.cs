@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class MGTapjoyListener : MonoBehaviour
+{
+}
