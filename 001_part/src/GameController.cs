@@ -97,14 +97,14 @@ public class GameController : MonoBehaviour {
         cameraFollow.Init(truck);
 
 
-        // Championship and Normal share daylight without rain; Night goes fully dark with rain on.
+        // EXAM and NORMAL share daylight without rain; WEATHER goes fully dark with rain on.
         switch(ScreenController.getInstance().currentMode.difficulty){
-        case Modes.ModeTypes.Championship:
-        case Modes.ModeTypes.Normal:
+        case Modes.ModeTypes.EXAM:
+        case Modes.ModeTypes.NORMAL:
             RenderSettings.ambientLight = new Color(142.0f/255.0f, 142.0f/255.0f, 142.0f/255.0f, 1);
             NGUITools.SetActive(rain, false);
             break;
-        case Modes.ModeTypes.Night:
+        case Modes.ModeTypes.WEATHER:
             RenderSettings.ambientLight = new Color(0, 0, 0, 1);
             NGUITools.SetActive(rain, true);
             break;
@@ -163,6 +163,7 @@ public class GameController : MonoBehaviour {
     }
 
     public void nextLevel(){
+        ScreenController.getInstance().currentLevel = nextLevelObject;
         checkpointsCounter = 0;
 
         GameLevel[] levels = GameObject.FindObjectsOfType<GameLevel>();

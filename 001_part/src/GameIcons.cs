@@ -75,13 +75,13 @@ public class GameIcons : MonoBehaviour {
         
         switch(ScreenController.getInstance().currentTruck.truck){
         
-        case Trucks.TruckTypes.Ambulance:
+        case Trucks.TruckTypes.TRUCK_1:
             icons = ambulanceMission;
             break;
-        case Trucks.TruckTypes.FireCar:
+        case Trucks.TruckTypes.TRUCK_2:
             icons = firecarMission;
             break;
-        case Trucks.TruckTypes.Police:
+        case Trucks.TruckTypes.TRUCK_3:
             icons = policeMission;
             break;
         }
@@ -100,13 +100,13 @@ public class GameIcons : MonoBehaviour {
             
             switch(ScreenController.getInstance().currentTruck.truck){
             
-            case Trucks.TruckTypes.Ambulance:
+            case Trucks.TruckTypes.TRUCK_1:
                 icons = ambulanceMidpoint;
                 break;
-                case Trucks.TruckTypes.FireCar:
+                case Trucks.TruckTypes.TRUCK_2:
                 icons = firecarMidpoint;
                 break;
-                case Trucks.TruckTypes.Police:
+                case Trucks.TruckTypes.TRUCK_3:
                 icons = policeMidpoint;
                 break;
             }

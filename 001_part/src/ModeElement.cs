@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook;
 
 public class ModeElement : MonoBehaviour {
 
@@ -42,17 +41,17 @@ public class ModeElement : MonoBehaviour {
 		// backgrounds needs five entries: 0 easy, 1/2 medium unlocked/locked, 3/4 hard
 		// unlocked/locked.
 		switch(mode.difficulty){
-		case Modes.ModeTypes.EASY:
+		case Modes.ModeTypes.NORMAL:
 			NGUITools.SetActive(backgrounds[0], true);
 			break;
-		case Modes.ModeTypes.MEDIUM:
+		case Modes.ModeTypes.WEATHER:
 			if(mode.unlocked){
 				NGUITools.SetActive(backgrounds[1], true);
 			}else{
 				NGUITools.SetActive(backgrounds[2], true);
 			}
 			break;
-		case Modes.ModeTypes.HARD:
+		case Modes.ModeTypes.EXAM:
 			if(mode.unlocked){
 				NGUITools.SetActive(backgrounds[3], true);
 			}else{

@@ -18,13 +18,13 @@ public class ModePopup : MonoBehaviour {
 		header.text = ScreenController.getInstance ().currentMode.name;
 		
 		switch( ScreenController.getInstance().currentTruck.truck){
-		case Trucks.TruckTypes.POLICE_HUMMER:
+		case Trucks.TruckTypes.TRUCK_1:
 			buyAll.allModes = allModes[0];
 			break;
-		case Trucks.TruckTypes.RACING_TRUCK:
+		case Trucks.TruckTypes.TRUCK_2:
 			buyAll.allModes = allModes[1];
 			break;
-		case Trucks.TruckTypes.EVIL_TRUCK:
+		case Trucks.TruckTypes.TRUCK_3:
 			buyAll.allModes = allModes[2];
 			break;
 		}

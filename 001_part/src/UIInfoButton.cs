@@ -32,7 +32,7 @@ public class UIInfoButton : MonoBehaviour {
 		
 		switch(truckType){
 			
-		case Trucks.TruckTypes.POLICE_HUMMER:
+		case Trucks.TruckTypes.TRUCK_1:
 			// The fractions drive bar lengths; the Value setters drive the numbers shown.
 			infoPopup.setPower(.4f);
 			infoPopup.setSpeed(.6f);
@@ -44,7 +44,7 @@ public class UIInfoButton : MonoBehaviour {
 			infoPopup.setSpeedValue(100);
 			infoPopup.setHandlingValue(33);
 			break;
-		case Trucks.TruckTypes.RACING_TRUCK:
+		case Trucks.TruckTypes.TRUCK_2:
 			infoPopup.setPower(.7f);
 			infoPopup.setSpeed(.8f);
 			infoPopup.setHandling(.5f);
@@ -56,7 +56,7 @@ public class UIInfoButton : MonoBehaviour {
 			infoPopup.setHandlingValue(70);
 			break;
 			
-		case Trucks.TruckTypes.EVIL_TRUCK:
+		case Trucks.TruckTypes.TRUCK_3:
 			infoPopup.setPower(1f);
 			infoPopup.setSpeed(.9f);
 			infoPopup.setHandling(.8f);
@@ -79,7 +79,7 @@ public class UIInfoButton : MonoBehaviour {
 		truckType = truck;
 		switch(truckType){
 			
-		case Trucks.TruckTypes.POLICE_HUMMER:
+		case Trucks.TruckTypes.TRUCK_1:
 			infoPopup.setPower(.4f);
 			infoPopup.setSpeed(.6f);
 			infoPopup.setHandling(.3f);
@@ -90,7 +90,7 @@ public class UIInfoButton : MonoBehaviour {
 			infoPopup.setSpeedValue(100);
 			infoPopup.setHandlingValue(33);
 			break;
-		case Trucks.TruckTypes.RACING_TRUCK:
+		case Trucks.TruckTypes.TRUCK_2:
 			infoPopup.setPower(.7f);
 			infoPopup.setSpeed(.8f);
 			infoPopup.setHandling(.5f);
@@ -102,7 +102,7 @@ public class UIInfoButton : MonoBehaviour {
 			infoPopup.setHandlingValue(70);
 			break;
 			
-		case Trucks.TruckTypes.EVIL_TRUCK:
+		case Trucks.TruckTypes.TRUCK_3:
 			infoPopup.setPower(1f);
 			infoPopup.setSpeed(.9f);
 			infoPopup.setHandling(.8f);

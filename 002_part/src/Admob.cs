@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using GoogleMobileAds.Api;
 using System.Collections;
 using System.Linq;

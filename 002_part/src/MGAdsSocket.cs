@@ -5,7 +5,7 @@ using System.Collections.Generic;
 // a placement defines its sockets: on the server
 // uses weights to deactivate certain networks on each placement: on the server
 [System.Serializable]
-public class MGAdsSocket
+public class MGAdsSocket : ScriptableObject
 {
 				public string placement=string.Empty;
 				public int position;

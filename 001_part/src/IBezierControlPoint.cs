@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IBezierControlPoint
+{
+	BezierControlPointSide Side { get; }
+	Vector3 CurrentPosition { get; set; }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IBezierCurveManager
+{
+	Vector3 GetPositionAtTime(float time);
+	Vector3 GetPositionAtDistance(float distance, float time);
+}
