@@ -771,7 +771,7 @@ namespace UnityEngine
 				received = true;
 				Invoke(c, m, value, hasArg);
 			}
-			if (!received) Log("SendMessage " + name + " has no receiver on " + go.name);
+			if (!received && name != "OnLevelWasLoaded") Log("SendMessage " + name + " has no receiver on " + go.name);
 		}
 
 		/// <summary>Awake once, then OnEnable, for a component whose object is active.</summary>
@@ -1050,6 +1050,8 @@ namespace UnityEngine
 			}
 			return v;
 		}
+
+		public static IEnumerable<KeyValuePair<string, object>> PlayerPrefsValues() { return PlayerPrefs.All(); }
 
 		// ---- input from the start ----
 		public static void KeyUp(KeyCode key) { Input.keysUp.Add(key); }
