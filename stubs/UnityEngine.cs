@@ -714,7 +714,8 @@ namespace UnityEngine
 		public static GameObject Find(string name) {
 			if (name.Contains("/")) {
 				string[] parts = name.Trim('/').Split('/');
-				foreach (GameObject root in SceneObjects().Where(o => (object)o.transform._parent == null && o.activeInHierarchy && o.name == parts[0])) {
+				bool fromRoot = name.StartsWith("/");
+				foreach (GameObject root in SceneObjects().Where(o => (!fromRoot || (object)o.transform._parent == null) && o.activeInHierarchy && o.name == parts[0])) {
 					Transform t = root.transform;
 					for (int i = 1; i < parts.Length && (object)t != null; i++) t = t.Find(parts[i]);
 					if ((object)t != null && t.gameObject.activeInHierarchy) return t.gameObject;
