@@ -64,12 +64,14 @@ namespace UnityEditor
 
 		/// <summary>Runs the static method marked with this menu path, as the editor's menu does.</summary>
 		public static bool RunMenuItem(string path) {
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
+				if (!a.GetReferencedAssemblies().Any(r => r.Name == typeof(MenuItem).Assembly.GetName().Name)) continue;
 				foreach (Type t in a.GetTypes())
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
 						MenuItem item = m.GetCustomAttribute<MenuItem>();
 						if (item != null && item.menuItem == path) { m.Invoke(null, null); return true; }
 					}
+			}
 			return false;
 		}
 	}

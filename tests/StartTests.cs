@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 1, 2, 13, 14, 15, 17: start-up, loaders, ads, analytics, rate and camera, editor menu.</summary>
+public class StartTests
+{
+	static HttpListener server;
+	static StringWriter serverOutput = new StringWriter();
+
+	/// <summary>The ad-server stand-in on a free port of this machine.</summary>
+	static string Server() {
+		if (server == null) {
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = AdServer.Start(port, AppContext.BaseDirectory, serverOutput);
+		}
+		return "http://127.0.0.1:" + server.Prefixes.First().Split(':')[2].TrimEnd('/');
+	}
+
+	static string ServerLog() { lock (serverOutput) return serverOutput.ToString(); }
+
+	[Fact]
+	public void StartUpOfflineReachesMenuWithEveryPartStarted() {
+		GameRun.Start();
+		Assert.Equal(8, MGAdsManager.getInstance().activeNetworks.Count);
+		Assert.NotNull(GameObject.Find("PaymentSystem"));
+		Assert.True(GameRun.Logged("Billing: query inventory access,truck2"));
+		Assert.True(GameRun.Logged("event=INIT"));
+		Assert.True(GameRun.Logged("AudioSource plays menu_music"));
+		Assert.Null(GameObject.Find("Loader"));
+		Assert.NotNull(GameObject.Find("MenuController").GetComponent<PushNotificationsAndroid>());
+		Assert.True(GameRun.Logged("Facebook: init"));
+		Assert.Empty(MGAdsManager.getInstance().activePlacements["menu"].sockets);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void StartUpLoadsThePlacementRulesAndSendsTheInitEvent() {
+		GameRun.Start(Server());
+		MGAdsPlacementObject menu = MGAdsManager.getInstance().activePlacements["menu"];
+		Assert.Equal(2, menu.interval);
+		Assert.Single(menu.sockets);
+		Assert.Equal(new[] { "Chartboost", "Applovin", "Jalnovio" }, menu.sockets[0].GetNetworksList().Select(n => n.name));
+		Assert.Equal(2, MGAdsManager.getInstance().activePlacements["gamewin"].sockets.Length);
+		Assert.Contains("event=INIT", ServerLog());
+		// The interstitial of position 1 was replaced by the server's app 4.
+		Assert.Equal(4, MGJalnovioInterstitial.GetInterstitial(1).AppId);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void MenuAdWalksThroughFailingNetworksToJalnovioAndReportsItsClick() {
+		GameRun.Start(Server());
+		Assert.True(GameRun.Logged("SHOW CHARTBOOST") && GameRun.Logged("SHOW APPLOVIN") && GameRun.Logged("SHOW Jalnovio"));
+		Assert.True(GameRun.Active("InterstitialPopup"));
+		GameRun.Run("click InterstitialImage", "wait 0.2");
+		Assert.True(GameRun.Logged("OpenURL: https://store.example/app/"));
+		Assert.Contains("type=inter", ServerLog());
+		GameRun.Run("click CloseInterstitial");
+		Assert.False(GameRun.Active("InterstitialPopup"));
+		// Interval 2: the next request only counts, the one after shows again.
+		MGAdsManager.getInstance().ShowAd("menu");
+		GameRun.Run("wait 0.5");
+		Assert.False(GameRun.Active("InterstitialPopup"));
+		MGAdsManager.getInstance().ShowAd("menu");
+		GameRun.Run("wait 0.5");
+		Assert.True(GameRun.Active("InterstitialPopup"));
+	}
+
+	[Fact]
+	public void AnalyticsEventsReachTheServerWithTheDeviceId() {
+		GameRun.Start(Server());
+		GameRun.Run("click Banner", "wait 0.2");
+		Assert.True(GameRun.Logged("OpenURL: https://store.example/app/3"));
+		string log = ServerLog();
+		Assert.Contains("event=ADCLICK", log);
+		Assert.Contains("app_id=3", log);
+		Assert.Contains("type=banner", log);
+		Assert.Contains("UID=" + SystemInfo.deviceUniqueIdentifier, log);
+		MGAnalytics.getInstance().LogEvent(MGAnalytics.EVENTTYPE.PURCHASE);
+		Assert.Contains("event=PURCHASE", ServerLog());
+		GameRun.Run("load PreMenu", "wait 1.2");
+		Assert.True(GameRun.Logged("GoogleAnalytics: screen PreMenu"));
+	}
+
+	[Fact]
+	public void LoadersWaitASecondAtNormalSpeedThenLoadTheirScene() {
+		GameRun.Start();
+		Time.timeScale = 0;
+		GameRun.Run("load PreMenu", "wait 0.8");
+		Assert.Equal("PreMenu", Application.loadedLevelName);
+		GameRun.Run("wait 0.4");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		GameRun.Run("load PreGame", "wait 0.8");
+		Assert.Equal("PreGame", Application.loadedLevelName);
+		GameRun.Run("wait 0.4");
+		Assert.Equal("Game", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void RatePopupOpensAndPlayStopsTheMenuCamera() {
+		GameRun.Start();
+		GameRun.Run("call MenuController showRate");
+		Assert.True(GameRun.Active("RatePopup"));
+		Transform cam = GameObject.Find("MenuCamera").transform;
+		Vector3 before = cam.position;
+		GameRun.Run("wait 0.5");
+		Assert.NotEqual(before, cam.position);
+		GameRun.Run("click Play");
+		before = cam.position;
+		GameRun.Run("wait 0.5");
+		Assert.Equal(before, cam.position);
+	}
+
+	[Fact]
+	public void EditorMenuWritesANewUniquelyNamedAssetEachTime() {
+		GameRun.Start();
+		GameRun.Run("menu Assets/Create/AdsSocket", "menu Assets/Create/AdsSocket", "menu Assets/Create/AdsPlacement");
+		string assets = Path.Combine(UnityEditor.AssetDatabase.ProjectPath, "Assets");
+		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsSocket.asset")));
+		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsSocket 1.asset")));
+		Assert.Contains("weight: 100", File.ReadAllText(Path.Combine(assets, "New MGAdsSocket 1.asset")));
+		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsPlacementObject.asset")));
+	}
+}
