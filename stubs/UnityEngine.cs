@@ -430,7 +430,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		internal static string _loadedLevelName = string.Empty;
 		public static string loadedLevelName { get { return _loadedLevelName; } }
-		public static string persistentDataPath { get { return Host.PersistentDataPath; } }
+		public static string persistentDataPath { get { Directory.CreateDirectory(Host.PersistentDataPath); return Host.PersistentDataPath; } }
 		public static void LoadLevel(string name) { Host.RequestLoad(name, false, false); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name, false, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Host.RequestLoad(name, true, true); }
