@@ -24,6 +24,7 @@ public class GameTests
 		Assert.False(Car.enabled);
 		Assert.True(GameRun.Active("EndPanel/WinBackground") && GameRun.Active("EndPanel/Highscore") && GameRun.Active("EndPanel/Star3"));
 		Assert.Equal("Truck 1", GameRun.Text("EndPanel/VehicleName"));
+		Assert.Equal("Level 1", GameRun.Text("EndPanel/CompletedLevel"));
 		int score = int.Parse(GameRun.Text("EndPanel/Score"));
 		Assert.InRange(score, 50000, 56000);
 		Assert.Equal(score, ScreenController.getInstance().currentLevel.score);
@@ -129,6 +130,25 @@ public class GameTests
 		GameRun.Run("click CrashSkip", "wait 0.2");
 		Assert.Equal(2, ScreenController.getInstance().currentLevel.number);
 		Assert.Equal(GameController.status.START, GameRun.Status);
+	}
+
+	[Fact]
+	public void AModeEarnedButNotBoughtOffersItsPurchaseOnTheLostPanel() {
+		GameRun.Start();
+		Scenes.modes[0, 1].unlocked = true;
+		ScreenController.getInstance().currentMode = Scenes.modes[0, 1];
+		ScreenController.getInstance().currentLevel = Scenes.modes[0, 1].levels[0];
+		GameRun.Run("load Game", "wait 0.1");
+		Assert.True(GameRun.Active("Rain"));
+		GameRun.Run("press Throttle", "release Throttle", "collide Truck_1");
+		Assert.True(GameRun.Active("CrashBuyMode"));
+		GameRun.Run("click CrashBuyModeButton", "wait 0.2");
+		Assert.Equal(GameController.status.LOST_COLLISION, GameRun.Status);
+		GoogleIAB.ApproveNextPurchaseForTest();
+		GameRun.Run("click CrashBuyModeButton", "wait 0.2");
+		Assert.True(((Inapp)Scenes.modes[0, 1]).unlocked);
+		Assert.Equal(GameController.status.START, GameRun.Status);
+		Assert.False(GameRun.Active("LostCollisionPanel"));
 	}
 
 	[Fact]
