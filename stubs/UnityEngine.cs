@@ -126,8 +126,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 		static void Collect<T>(GameObject go, bool includeInactive, List<T> found) {
-			if (!includeInactive && !go.activeInHierarchy && !go.isAsset) return;
-			if (!includeInactive && go.isAsset && !go._activeSelf) return;
+			if (!includeInactive && !go.activeInHierarchy) return;
 			foreach (Component c in go.components) if (c is T && !c.destroyed) found.Add((T)(object)c);
 			foreach (Transform child in go.transform._children) Collect(child.gameObject, includeInactive, found);
 		}
