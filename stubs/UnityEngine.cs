@@ -26,8 +26,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if ((object)c != null && (object)c._gameObject != null) c._gameObject._name = value; else _name = value; }
 		}
 
-		public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object a, Object b) {
 			bool an = IsNull(a), bn = IsNull(b);
@@ -41,15 +39,12 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static void Destroy(Object obj) { Host.QueueDestroy(obj); }
-		public static void Destroy(Object obj, float t) { Host.QueueDestroy(obj); }
-		public static void DestroyImmediate(Object obj) { Host.QueueDestroy(obj); Host.FlushDestroy(); }
 		public static void DontDestroyOnLoad(Object obj) {
 			GameObject go = obj as GameObject ?? (obj as Component)?._gameObject;
 			if ((object)go != null) go.transform.root.gameObject.dontDestroy = true;
 		}
 		public static Object Instantiate(Object original) { return Host.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, null); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
@@ -116,9 +111,7 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { Type t = Host.FindType(type); return t == null ? null : GetComponent(t); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			List<T> found = new List<T>();
@@ -153,7 +146,6 @@ namespace UnityEngine
 		public Camera camera { get { return _gameObject.camera; } }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
@@ -187,7 +179,6 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, e, methodName);
 		}
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 	}
 
 	public class ScriptableObject : Object
@@ -241,7 +232,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 	}
 
 	public class YieldInstruction { }
@@ -274,8 +264,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
@@ -292,9 +280,6 @@ namespace UnityEngine
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -370,7 +355,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
@@ -378,7 +362,6 @@ namespace UnityEngine
 		// Unity rounds halves to even, as Math.Round does by default.
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
 	}
 
 	public static class Random
@@ -403,7 +386,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return _deltaTime; } }
 		public static float time { get { return _time; } }
 		public static float unscaledDeltaTime { get { return _unscaledDeltaTime; } }
-		public static int frameCount { get { return Host.frame; } }
 	}
 
 	public enum KeyCode { None, Escape, Space, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
@@ -593,7 +575,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type) {
 			Object asset;
 			return Host.assets.TryGetValue(path.TrimEnd('/'), out asset) && type.IsInstanceOfType(asset) ? asset : null;
@@ -976,12 +957,7 @@ namespace UnityEngine
 
 		// ---- cloning ----
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
-			GameObject source = original as GameObject ?? (original as Component)?._gameObject;
-			if ((object)source == null) {
-				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, new Dictionary<object, object>());
-				return copy;
-			}
+			GameObject source = original as GameObject ?? ((Component)original)._gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject clone;
 			bool wasMaking = makingAssets;

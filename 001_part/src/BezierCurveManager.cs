@@ -51,7 +51,8 @@ public class BezierCurveManager : MonoBehaviour, IBezierCurveManager
 		float step = SegmentTime / 100;
 		Vector3 last = GetPositionAtTime(time);
 		float travelled = 0;
-		for (int i = 1; i <= 100 * Mathf.Clamp(Waypoints().Count, 1, 1000) && travelled < distance; i++)
+		int steps = 100 * Mathf.Clamp(Waypoints().Count, 1, 1000);
+		for (int i = 1; i <= steps && travelled < distance; i++)
 		{
 			Vector3 next = GetPositionAtTime(time + i * step);
 			travelled += Vector3.Distance(last, next);
