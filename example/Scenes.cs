@@ -66,9 +66,9 @@ public static class Scenes
 		i.inappKey = key; i.unlockOther = unlockOther; i.name = key;
 		return i;
 	}
-	static void Tween(GameObject go, int group, Vector3 to) {
+	static void Tween(GameObject go, int group, Vector3 from, Vector3 to) {
 		TweenPosition tp = go.AddComponent<TweenPosition>();
-		tp.tweenGroup = group; tp.from = go.transform.localPosition; tp.to = to; tp.duration = 0.3f; tp.enabled = false;
+		tp.tweenGroup = group; tp.from = from; tp.to = to; tp.duration = 0.3f; tp.enabled = false;
 	}
 
 	// ---- assets ----
@@ -242,15 +242,16 @@ public static class Scenes
 		Menu menu = Obj("Menu", ui).AddComponent<Menu>();
 		GameObject mgo = menu.gameObject;
 		menu.mainPanel = Obj("MainPanel", ui);
-		Tween(menu.mainPanel, 2, new Vector3(0, 600, 0));
+		menu.mainPanel.AddComponent<UIPanel>();
+		Tween(menu.mainPanel, 2, new Vector3(0, 600, 0), Vector3.zero);
 		menu.menuOpen = Obj("MenuOpen", mgo); menu.menuOpen.AddComponent<UI2DSprite>();
 		menu.menuClose = Obj("MenuClose", mgo); menu.menuClose.AddComponent<UI2DSprite>();
-		Tween(menu.menuOpen, 1, new Vector3(0, -200, 0));
-		Tween(menu.menuClose, 1, new Vector3(0, -200, 0));
+		Tween(menu.menuOpen, 1, Vector3.zero, new Vector3(0, -200, 0));
+		Tween(menu.menuClose, 1, Vector3.zero, new Vector3(0, -200, 0));
 		EventDelegate.Callback toStart = () => Application.LoadLevel("PreMenu");
 		menu.back = Button("Back", mgo, toStart); menu.back.SetActive(false);
 		menu.levelback = Button("LevelBack", mgo, toStart); menu.levelback.SetActive(false);
-		menu.helpback = Button("HelpBack", mgo, menu.CloseHelp); menu.helpback.SetActive(false);
+		menu.helpback = Button("HelpBack", mgo, menu.CloseHelp, () => menu.mainPanel.GetComponent<TweenPosition>().Play(true)); menu.helpback.SetActive(false);
 		menu.starsCount = Label("StarsCount", mgo, "0");
 		menu.starsCount.gameObject.AddComponent<StarsInfo>();
 		GameObject removeAdsButton = Obj("RemoveAds", menu.mainPanel);
@@ -312,7 +313,7 @@ public static class Scenes
 
 		// Mode choice.
 		ModeSelection ms = Obj("ModeSelection", difficulty).AddComponent<ModeSelection>();
-		Tween(ms.gameObject, 0, new Vector3(0, -800, 0));
+		Tween(ms.gameObject, 0, new Vector3(0, -800, 0), Vector3.zero);
 		GameObject modePanel = Obj("Modes", ms.gameObject);
 		modePanel.AddComponent<UIPanel>();
 		ModePopup mp = Obj("ModePopup", ui, false).AddComponent<ModePopup>();
@@ -357,10 +358,10 @@ public static class Scenes
 		EventDelegate.Add(play.AddComponent<UIButton>().onClick, () => mc.Show("DifficultyPanel"));
 		cars.selectButton = play;
 
-		// Level choice.
-		LevelsSelection ls = Obj("LevelsSelection", levels, false).AddComponent<LevelsSelection>();
+		// Level choice: on DifficultyPanel's screen, where the mode cards make way for it.
+		LevelsSelection ls = Obj("LevelsSelection", difficulty, false).AddComponent<LevelsSelection>();
 		ms.levelsSelection = ls;
-		Tween(ls.gameObject, 0, new Vector3(0, 0, 0));
+		Tween(ls.gameObject, 0, new Vector3(0, -800, 0), Vector3.zero);
 		GameObject scroll = Obj("LevelsScroll", ls.gameObject);
 		scroll.AddComponent<UIPanel>();
 		ls.grid = Obj("LevelsGrid", scroll);
@@ -427,7 +428,8 @@ public static class Scenes
 		gear.easy = Label("GearEasy", gear.gameObject, "Automatic").gameObject;
 		gear.pro = Label("GearPro", gear.gameObject, "Manual").gameObject;
 		GameObject schemes = Obj("ControlSchemes", popup);
-		string[] schemeNames = { "Left", "Right", "Tilt", "Wheel" };
+		schemes.AddComponent<UIPanel>();
+		string[] schemeNames = { "Left", "Right", "Wheel", "Tilt" };
 		for (int i = 0; i < 4; i++) Label("Scheme" + schemeNames[i], schemes, schemeNames[i]).transform.localPosition = new Vector3(300 * i, 0, 0);
 		foreach (ControlsPanel.ButtonType type in new[] { ControlsPanel.ButtonType.PREV, ControlsPanel.ButtonType.NEXT }) {
 			ControlsPanel cp = Obj("Controls" + (type == ControlsPanel.ButtonType.PREV ? "Prev" : "Next"), popup).AddComponent<ControlsPanel>();
@@ -439,8 +441,9 @@ public static class Scenes
 		Rate rate = Obj("Rate", ui).AddComponent<Rate>();
 		rate.ratePopup = Obj("RatePopup", ui, false).AddComponent<RatePopup>();
 		Label("RateText", rate.ratePopup.gameObject, "Do you like the game? Rate it!");
-		Button("RateNow", rate.ratePopup.gameObject, () => { Application.OpenURL("market://details"); rate.ratePopup.gameObject.SetActive(false); });
-		Button("RateLater", rate.ratePopup.gameObject, () => rate.ratePopup.gameObject.SetActive(false));
+		rate.ratePopup.storeLink = "market://details";
+		Button("RateNow", rate.ratePopup.gameObject, rate.ratePopup.RateNow);
+		Button("RateLater", rate.ratePopup.gameObject, rate.ratePopup.RateLater);
 	}
 
 	static void BuildInterstitialPopup(GameObject ui) {
@@ -529,14 +532,8 @@ public static class Scenes
 		end.skipButton = Button("EndSkip", e, () => gc.skipLevel());
 		Button("EndRestart", e, () => gc.restartGame());
 		Button("EndMenu", e, () => Application.LoadLevel("PreMenu"));
-		end.lostBackground = Obj("LostBackground", e);
-		end.winBackground = Obj("WinBackground", e);
 		end.highscore = Label("Highscore", e, "New highscore!").gameObject;
-		end.vehicleName = Label("VehicleName", e);
-		end.time = Label("Time", e);
-		end.score = Label("Score", e);
-		end.stars = new GameObject[3];
-		for (int i = 0; i < 3; i++) end.stars[i] = Obj("Star" + (i + 1), e);
+		Results(end);
 		end.activeStars = starSprites;
 		Label("CompletedLevel", e).gameObject.AddComponent<CompletedLevel>().prefix = "Level ";
 
@@ -593,11 +590,26 @@ public static class Scenes
 		return new[] { new IconRecord { icon = Obj(name + "Icon", parent, false), text = text } };
 	}
 
+	/// <summary>The results view that EndPanel fills on a win or a loss.</summary>
+	static void Results(EndPanel end) {
+		GameObject e = end.gameObject;
+		end.lostBackground = Obj("LostBackground", e);
+		end.winBackground = Obj("WinBackground", e);
+		end.vehicleName = Label("VehicleName", e);
+		end.time = Label("Time", e);
+		end.score = Label("Score", e);
+		end.stars = new GameObject[3];
+		for (int i = 0; i < 3; i++) end.stars[i] = Obj("Star" + (i + 1), e);
+	}
+
+	/// <summary>A lost panel: its own results view (EndPanel's loss branch), restart, skip, menu and the mode purchase.</summary>
 	static GameObject LostPanel(string name, string prefix, GameObject parent, GameController gc, string text) {
 		GameObject panel = Obj(name, parent, false);
+		EndPanel results = panel.AddComponent<EndPanel>();
+		Results(results);
 		Label(prefix + "Text", panel, text);
-		Button(prefix + "Restart", panel, () => { panel.SetActive(false); gc.restartGame(); });
-		Button(prefix + "Skip", panel, () => gc.skipLevel());
+		Button(prefix + "Restart", panel, () => gc.restartGame());
+		results.skipButton = Button(prefix + "Skip", panel, () => gc.skipLevel());
 		Button(prefix + "Menu", panel, () => Application.LoadLevel("PreMenu"));
 		GameObject container = Obj(prefix + "BuyMode", panel);
 		BuyGameMode buy = Obj(prefix + "BuyModeButton", container).AddComponent<BuyGameMode>();

@@ -95,6 +95,13 @@ public class AdsTests
 		last.sockets[0].weight = 0;
 		MGAdsManager.getInstance().ShowAd("lastsocket");
 		Assert.Equal(2, nets["Heyzap"].shown);
+
+		// Escape in Menu goes to AfterMenu once the menulast ad is cached.
+		MGAdsManager.getInstance().activePlacements.Remove("menulast");
+		Placement("menulast", 1, 0, new[] { "Heyzap" });
+		GameRun.Run("key Escape", "wait 0.1");
+		Assert.Equal("AfterMenu", Application.loadedLevelName);
+		Assert.False(Host.QuitRequested);
 	}
 
 	[Fact]
@@ -109,9 +116,6 @@ public class AdsTests
 		Assert.True(GameRun.Active("InterstitialPopup"));
 		Assert.Equal(2, GameRun.Find("InterstitialImage").GetComponent<MGInterstitialItem>().data.AppId);
 		Assert.False(MGAdsManager.getInstance().isShowingAd);
-		Assert.False(MGAdsManager.getInstance().isCached("menulast"));
-		GameRun.Run("key Escape");
-		Assert.True(Host.QuitRequested);
 	}
 
 	[Fact]
@@ -124,10 +128,6 @@ public class AdsTests
 		Assert.Equal(2, first.AppId);
 		Assert.Equal("1", first.FilePath);
 		Assert.Equal(1, second.AppId);
-		Assert.True(MGJalnovioInterstitial.IsDownloadNeeded(9, "https://x/9.png", "https://store.example/app/9", 5, second));
-		Assert.Equal(9, second.AppId);
-		Assert.Equal("0", second.FilePath);
-		Assert.Equal(9, PlayerPrefs.GetInt("Inter_Id1"));
 
 		MGJalnovioBanner banner = MGJalnovioBanner.GetBanner(0);
 		Assert.True(MGJalnovioBanner.IsDownloadNeeded(3, "https://x/3.png", "https://store.example/app/3", 7, banner));

@@ -9,14 +9,14 @@ using Xunit;
 
 /// <summary>
 /// Starts the game as the start program does: a fresh data folder, the project's singletons and
-/// events cleared, the scenes registered, Init loaded and run until the menu is up.
+/// events cleared, the scenes registered, Init loaded and (unless toMenu is false) run until the menu is up.
 /// </summary>
 public static class GameRun
 {
 	/// <summary>A closed port here: every WWW request fails at once, the code's offline path.</summary>
 	public const string Offline = "http://127.0.0.1:9";
 
-	public static void Start(string server = Offline, bool keepData = false) {
+	public static void Start(string server = Offline, bool keepData = false, bool toMenu = true) {
 		Host.Echo = false;
 		Host.Reset();
 		if (!keepData) Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "truck-tests-" + Guid.NewGuid().ToString("N"));
@@ -29,6 +29,7 @@ public static class GameRun
 		Host.WWWRedirect = server;
 		Scenes.Register();
 		Host.LoadScene("Init");
+		if (!toMenu) return;
 		Host.Run(2);
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}

@@ -88,6 +88,8 @@ public class GameTests
 		Assert.False(GameRun.Active("EndPanel/Highscore"));
 		Assert.Equal(3, ScreenController.getInstance().currentLevel.stars);
 		Assert.Equal(1f, PlayerPrefs.GetFloat("truck_3stars"));
+		GameRun.Run("click EndMenu", "wait 1.5");
+		Assert.Equal("1", GameRun.Text("StarsCount"));
 	}
 
 	[Fact]
@@ -118,6 +120,10 @@ public class GameTests
 		Assert.Equal("00:00:00", GameRun.Text("Timer"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(GameRun.Active("TimeBuyMode"));
+		// The lost panel's results: truck, no score, and the loss ad asked for.
+		Assert.Equal("Truck 1", GameRun.Text("LostTimePanel/VehicleName"));
+		Assert.Equal("0", GameRun.Text("LostTimePanel/Score"));
+		Assert.True(GameRun.Logged("Placement: gamelost has no sockets"));
 
 		GameRun.Run("click TimeRestart", "press Throttle", "release Throttle", "collide Truck_1");
 		Assert.Equal(GameController.status.LOST_COLLISION, GameRun.Status);
@@ -130,6 +136,7 @@ public class GameTests
 		GameRun.Run("click CrashSkip", "wait 0.2");
 		Assert.Equal(2, ScreenController.getInstance().currentLevel.number);
 		Assert.Equal(GameController.status.START, GameRun.Status);
+		Assert.False(GameRun.Active("LostCollisionPanel"));
 	}
 
 	[Fact]

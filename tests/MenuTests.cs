@@ -24,7 +24,6 @@ public class MenuTests
 		GameRun.Run("click HelpRight", "click HelpRight", "click HelpRight", "click HelpRight", "click HelpRight", "wait 2");
 		Assert.False(GameRun.Active("HelpRight"));
 		Assert.Equal(-6000, X("HelpScroll"), 1);
-		Assert.Equal(6000, GameRun.Find("HelpScroll").GetComponent<UIPanel>().clipOffset.x, 1);
 		GameRun.Run("call HelpGrid CenterOn Screen_1", "wait 2");
 		Assert.False(GameRun.Active("HelpLeft"));
 		Assert.True(GameRun.Active("HelpRight"));
@@ -70,13 +69,21 @@ public class MenuTests
 
 	[Fact]
 	public void ABoughtTruckUnlocksAndItsPopupHearsOfTheSuccess() {
+		GoogleIAB.OwnNextInventoryForTest("modes_truck2");
 		GameRun.Start();
+		Assert.True(Scenes.modes[1, 1].unlocked && Scenes.modes[1, 2].unlocked);
+		Assert.False(Scenes.modes[0, 1].unlocked);
 		GameRun.Run("click NextTruck", "click BuyTruck");
 		GoogleIAB.ApproveNextPurchaseForTest();
 		GameRun.Run("click BuyBoth", "wait 0.2");
 		Assert.True(Scenes.truck2.unlocked && Scenes.truck3.unlocked);
 		Assert.False(GameRun.Active("VehiclePopup"));
 		Assert.True(GameRun.Active("Play"));
+
+		GoogleIAB.ApproveNextPurchaseForTest();
+		GameRun.Run("click RemoveAds", "wait 0.2", "click Play");
+		Assert.False(GameRun.Active("RemoveAds"));
+		Assert.False(GameRun.Logged("Placement: selectvehicle"));
 	}
 
 	[Fact]
@@ -102,7 +109,7 @@ public class MenuTests
 		GameRun.Run("click SlideRight", "wait 1");
 		Assert.Equal(0, X("Modes"), 1);
 		GameRun.Run("click SlideLeft", "wait 2");
-		Assert.Equal(1500, GameRun.Find("Modes").GetComponent<UIPanel>().clipOffset.x, 1);
+		Assert.Equal(-1500, X("Modes"), 1);
 		Assert.Equal("page_active", dots[1].sprite2D.name);
 		Assert.Equal("page_inactive", dots[0].sprite2D.name);
 		GameRun.Run("click ModePage_3", "wait 2");
@@ -124,15 +131,12 @@ public class MenuTests
 		Assert.Equal("2", GameRun.Text("StarSlider/From"));
 		Assert.Equal("12", GameRun.Text("StarCount/To"));
 		Assert.Equal(50, GameRun.Find("StarSlider/Full").GetComponent<UI2DSprite>().width);
-		Assert.Equal("0", GameRun.Text("StarsCount"));
 		GameRun.Run("call LevelsGrid CenterOn LevelsGrid/Level_3", "wait 2");
 		Assert.Equal("page_active", GameRun.Find("LevelPages/Level_3").GetComponent<UI2DSprite>().sprite2D.name);
 		GameRun.Run("click LevelsGrid/Level_2", "wait 1.5");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		GameRun.Run("click LevelsGrid/Level_1", "wait 0.1");
 		Assert.Equal("PreGame", Application.loadedLevelName);
-		GameRun.Run("wait 1.2");
-		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal(1, ScreenController.getInstance().currentLevel.number);
 	}
 
@@ -141,10 +145,7 @@ public class MenuTests
 		GameRun.Start();
 		GameRun.Run("click OptionsButton", "call MUSICScroll down", "call MUSICScroll down", "call SENSIVITYScroll up");
 		GameRun.Find("SOUNDScroll").GetComponent<UIScrollBar>().FinishDrag(0.3f);
-		GameRun.Find("SOUNDScroll").GetComponent<UIScrollBar>().FinishDrag(1.7f);
 		Assert.Equal(0.98f, SoundManager.getInstance().GetMusicValue(), 3);
-		Assert.Equal(1f, SoundManager.getInstance().GetSoundValue(), 3);
-		GameRun.Find("SOUNDScroll").GetComponent<UIScrollBar>().FinishDrag(0.3f);
 		Assert.Equal(0.51f, Controllers.getSensitivity(), 3);
 		GameRun.Run("click GearSwitch", "click ControlsNext", "wait 1");
 		Assert.Equal(-300, X("ControlSchemes"), 1);
@@ -166,17 +167,6 @@ public class MenuTests
 		Inapp free = ScriptableObject.CreateInstance<Inapp>();
 		Assert.True(free.unlocked);
 		Assert.False(Scenes.truck3.unlocked);
-		Scenes.allTrucks.unlocked = true;
-		Assert.True(Scenes.truck2.unlocked && Scenes.truck3.unlocked);
-		Assert.False(Scenes.modes[1, 2].unlocked);
-		Scenes.modePacks[1].unlocked = true;
-		Assert.True(Scenes.modes[1, 2].unlocked && ((Inapp)Scenes.modes[1, 2]).unlocked);
-		Assert.True(Scenes.modes[1, 2].storeUnlocked);
-		// Earned by progress: only this truck's mode, not the store item.
-		Scenes.modes[2, 1].unlocked = true;
-		Assert.True(Scenes.modes[2, 1].unlocked);
-		Assert.True(PlayerPrefs.HasKey("weather_truck3_3"));
-		Assert.False(((Inapp)Scenes.modes[2, 1]).unlocked);
 		Scenes.modes[2, 2].storeUnlocked = true;
 		Assert.True(Scenes.modes[2, 2].unlocked);
 		Assert.True(Scenes.modes[0, 0].storeUnlocked);

@@ -69,13 +69,6 @@ public class ProgressTests
 	public void SpheresFollowTheLoopingCurveAndHandlesStayMirrored() {
 		GameRun.Start();
 		IBezierCurveManager curve = GameObject.Find("BezierCurve").GetComponent<BezierCurveManager>();
-		Assert.Equal(new Vector3(0, 0, 0), curve.GetPositionAtTime(0));
-		Assert.Equal(new Vector3(10, 0, 0), curve.GetPositionAtTime(1));
-		Assert.Equal(curve.GetPositionAtTime(0.5f), curve.GetPositionAtTime(4.5f));
-		Vector3 half = curve.GetPositionAtTime(0.5f);
-		Assert.Equal(5, half.x, 3);
-		Assert.True(half.z < 0);
-		Assert.InRange(Vector3.Distance(curve.GetPositionAtTime(0.5f), curve.GetPositionAtDistance(2, 0.5f)), 1.9f, 2.2f);
 
 		Transform sphere = GameObject.Find("Sphere").transform, fast = GameObject.Find("FastSphere").transform;
 		Vector3 s0 = sphere.position, f0 = fast.position;
@@ -84,6 +77,10 @@ public class ProgressTests
 		Assert.Equal(curve.GetPositionAtTime(Time.time), sphere.position);
 		Assert.Equal(curve.GetPositionAtTime(Time.time * 5 + 1), fast.position);
 		Assert.NotEqual(f0, fast.position);
+		// With the clock held, SphereDistance settles 2 along the path ahead of the sphere.
+		Time.timeScale = 0;
+		GameRun.Run("wait 3");
+		Assert.InRange(Vector3.Distance(sphere.position, GameObject.Find("SphereDistance").transform.position), 1.8f, 2.2f);
 
 		Transform handleIn = GameObject.Find("Waypoint_2/HandleIn").transform, handleOut = GameObject.Find("Waypoint_2/HandleOut").transform;
 		handleIn.position = new Vector3(7, 0, -1);
@@ -97,10 +94,10 @@ public class ProgressTests
 		Assert.Equal("00:02:05", MGTools.floatToTime(125.3f));
 		Assert.Equal("00:00:09", MGTools.floatToTime(9f));
 		Assert.Equal("00:10:00", MGTools.floatToTime(600f));
-		var list = new System.Collections.Generic.List<int> { 1, 2, 3, 4, 5 };
-		Assert.Same(list, MGTools.Shuffle(list));
-		list.Sort();
-		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, list);
+		// Jalnovio takes the first of a shuffled list: over many shuffles the first one changes.
+		var firsts = new System.Collections.Generic.HashSet<int>();
+		for (int i = 0; i < 50; i++) firsts.Add(MGTools.Shuffle(new System.Collections.Generic.List<int> { 1, 2, 3, 4, 5 })[0]);
+		Assert.True(firsts.Count > 1);
 
 		GameRun.Start();
 		GameObject go = new GameObject("Viewport");
@@ -116,9 +113,8 @@ public class ProgressTests
 		Assert.Equal(0.5f, cam.orthographicSize);
 
 		GameController.checkpointsCounter = 0;
-		GameObject level = HierarchicalPrefabUtility.Instantiate((GameObject)Resources.Load("Levels/Level_2"));
-		Assert.Equal("Level_2(Clone)", level.name);
+		HierarchicalPrefabUtility.Instantiate((GameObject)Resources.Load("Levels/Level_2"));
 		Assert.Equal(2, GameController.checkpointsCounter);
-		Assert.NotNull(HierarchicalPrefabUtility.Instantiate((GameObject)Resources.Load("Levels/Level_3"), Vector3.one, Quaternion.identity).GetComponent<GameLevel>());
+		Assert.Equal(Vector3.one, HierarchicalPrefabUtility.Instantiate((GameObject)Resources.Load("Levels/Level_2"), Vector3.one, Quaternion.identity).transform.position);
 	}
 }

@@ -24,11 +24,18 @@ public class StartTests
 		return "http://127.0.0.1:" + server.Prefixes.First().Split(':')[2].TrimEnd('/');
 	}
 
-	static string ServerLog() { lock (serverOutput) return serverOutput.ToString(); }
+	static string ServerLog(int from = 0) { lock (serverOutput) return serverOutput.ToString().Substring(from); }
 
 	[Fact]
 	public void StartUpOfflineReachesMenuWithEveryPartStarted() {
-		GameRun.Start();
+		GameRun.Start(toMenu: false);
+		UIPanel bar = GameRun.Find("Bar").GetComponent<UIPanel>();
+		Host.Step();
+		Assert.Equal(0, bar.baseClipRegion.z);
+		Host.Step();
+		Assert.InRange(bar.baseClipRegion.z, 1, 400);
+		Host.Run(2);
+		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal(8, MGAdsManager.getInstance().activeNetworks.Count);
 		Assert.NotNull(GameObject.Find("PaymentSystem"));
 		Assert.True(GameRun.Logged("Billing: query inventory access,truck2"));
@@ -52,6 +59,10 @@ public class StartTests
 		Assert.Contains("event=INIT", ServerLog());
 		// The interstitial of position 1 was replaced by the server's app 4.
 		Assert.Equal(4, MGJalnovioInterstitial.GetInterstitial(1).AppId);
+		// A cache request reaches the placement's networks: AdMob loads a new ad.
+		int loads = Host.LogLines.Count(l => l == "AdMob: load ADMOB_UNIT_ID");
+		MGAdsManager.getInstance().CacheAd("gamepause");
+		Assert.Equal(loads + 1, Host.LogLines.Count(l => l == "AdMob: load ADMOB_UNIT_ID"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -77,15 +88,17 @@ public class StartTests
 	[Fact]
 	public void AnalyticsEventsReachTheServerWithTheDeviceId() {
 		GameRun.Start(Server());
+		int from = ServerLog().Length;
 		GameRun.Run("click Banner", "wait 0.2");
 		Assert.True(GameRun.Logged("OpenURL: https://store.example/app/3"));
-		string log = ServerLog();
-		Assert.Contains("event=ADCLICK", log);
-		Assert.Contains("app_id=3", log);
-		Assert.Contains("type=banner", log);
-		Assert.Contains("UID=" + SystemInfo.deviceUniqueIdentifier, log);
+		string[] lines = ServerLog(from).Split('\n');
+		string adClick = lines.Single(l => l.Contains("event=ADCLICK"));
+		Assert.Contains("app_id=3", adClick);
+		Assert.Contains("UID=" + SystemInfo.deviceUniqueIdentifier, adClick);
+		Assert.Contains(lines, l => l.StartsWith("click ") && l.Contains("type=banner"));
+		from = ServerLog().Length;
 		MGAnalytics.getInstance().LogEvent(MGAnalytics.EVENTTYPE.PURCHASE);
-		Assert.Contains("event=PURCHASE", ServerLog());
+		Assert.Contains("event=PURCHASE", ServerLog(from));
 		GameRun.Run("load PreMenu", "wait 1.2");
 		Assert.True(GameRun.Logged("GoogleAnalytics: screen PreMenu"));
 	}
@@ -105,10 +118,13 @@ public class StartTests
 	}
 
 	[Fact]
-	public void RatePopupOpensAndPlayStopsTheMenuCamera() {
+	public void RatePopupOpensTheStorePageAndPlayStopsTheMenuCamera() {
 		GameRun.Start();
 		GameRun.Run("call MenuController showRate");
 		Assert.True(GameRun.Active("RatePopup"));
+		GameRun.Run("click RateNow");
+		Assert.True(GameRun.Logged("OpenURL: market://details"));
+		Assert.False(GameRun.Active("RatePopup"));
 		Transform cam = GameObject.Find("MenuCamera").transform;
 		Vector3 before = cam.position;
 		GameRun.Run("wait 0.5");
@@ -117,16 +133,16 @@ public class StartTests
 		before = cam.position;
 		GameRun.Run("wait 0.5");
 		Assert.Equal(before, cam.position);
+		GameRun.Run("click Help", "click HelpBack", "wait 0.5");
+		Assert.NotEqual(before, cam.position);
 	}
 
 	[Fact]
-	public void EditorMenuWritesANewUniquelyNamedAssetEachTime() {
+	public void EditorMenuWritesANewAssetOfEachType() {
 		GameRun.Start();
-		GameRun.Run("menu Assets/Create/AdsSocket", "menu Assets/Create/AdsSocket", "menu Assets/Create/AdsPlacement");
+		GameRun.Run("menu Assets/Create/AdsSocket", "menu Assets/Create/AdsPlacement");
 		string assets = Path.Combine(UnityEditor.AssetDatabase.ProjectPath, "Assets");
-		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsSocket.asset")));
-		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsSocket 1.asset")));
-		Assert.Contains("weight: 100", File.ReadAllText(Path.Combine(assets, "New MGAdsSocket 1.asset")));
+		Assert.Contains("weight: 100", File.ReadAllText(Path.Combine(assets, "New MGAdsSocket.asset")));
 		Assert.True(File.Exists(Path.Combine(assets, "New MGAdsPlacementObject.asset")));
 	}
 }

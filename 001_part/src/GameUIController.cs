@@ -44,6 +44,8 @@ public class GameUIController : MonoBehaviour {
 
     void HandleOnResetLevel(){
         NGUITools.SetActive(endPanel, false);
+        NGUITools.SetActive(lostTimePanel, false);
+        NGUITools.SetActive(lostCollisionPanel, false);
     }
 
     public void Init (){

@@ -5,7 +5,21 @@ using UnityEngine;
 /// </summary>
 public class RatePopup : MonoBehaviour {
 
+	public string storeLink;
+
 	public void Show(){
 		NGUITools.SetActive(gameObject, true);
+	}
+
+	/// <summary>
+	/// Opens the game's store page, then closes the popup.
+	/// </summary>
+	public void RateNow(){
+		Application.OpenURL(storeLink);
+		RateLater();
+	}
+
+	public void RateLater(){
+		NGUITools.SetActive(gameObject, false);
 	}
 }
