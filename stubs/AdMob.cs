@@ -37,5 +37,6 @@ namespace GoogleMobileAds.Api
 		}
 		public bool IsLoaded() { return false; }
 		public void Show() { Debug.Log("AdMob: show " + adUnitId + ": not loaded"); }
+		public void Destroy() { Debug.Log("AdMob: destroy " + adUnitId); }
 	}
 }

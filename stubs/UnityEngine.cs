@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		internal string _name = string.Empty;
 		internal bool destroyed;
-		internal bool pendingDestroy;
 		internal bool isAsset;
 
 		public string name {
@@ -179,6 +178,7 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, e, methodName);
 		}
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
+		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 	}
 
 	public class ScriptableObject : Object
@@ -680,7 +680,7 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(o => !o.destroyed && !o.pendingDestroy).ToList(); }
+		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(o => !o.destroyed).ToList(); }
 
 		internal static Type FindType(string name) {
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
@@ -806,7 +806,7 @@ namespace UnityEngine
 				try { more = top.MoveNext(); } catch (Exception e) {
 					Exceptions.Add(e);
 					Log("Exception in coroutine of " + co.owner.GetType().Name + ": " + e);
-					more = false; co.stack.Clear();
+					co.stack.Clear(); break;
 				}
 				if (co.done) return;
 				if (!more) { co.stack.Pop(); continue; }
@@ -878,7 +878,6 @@ namespace UnityEngine
 		// ---- destroying ----
 		internal static void QueueDestroy(Object obj) {
 			if ((object)obj == null || obj.destroyed || obj.isAsset) return;
-			obj.pendingDestroy = true;
 			destroyQueue.Add(obj);
 		}
 		internal static void FlushDestroy() {

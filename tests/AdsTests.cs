@@ -96,6 +96,12 @@ public class AdsTests
 		MGAdsManager.getInstance().ShowAd("lastsocket");
 		Assert.Equal(2, nets["Heyzap"].shown);
 
+		// A network the manager doesn't have counts as failed.
+		Placement("unregistered", 1, 0, new[] { "Upsight", "Heyzap" });
+		MGAdsManager.getInstance().ShowAd("unregistered");
+		Assert.Equal(3, nets["Heyzap"].shown);
+		Assert.False(MGAdsManager.getInstance().isShowingAd);
+
 		// Escape in Menu goes to AfterMenu once the menulast ad is cached.
 		MGAdsManager.getInstance().activePlacements.Remove("menulast");
 		Placement("menulast", 1, 0, new[] { "Heyzap" });
@@ -116,6 +122,15 @@ public class AdsTests
 		Assert.True(GameRun.Active("InterstitialPopup"));
 		Assert.Equal(2, GameRun.Find("InterstitialImage").GetComponent<MGInterstitialItem>().data.AppId);
 		Assert.False(MGAdsManager.getInstance().isShowingAd);
+
+		// A request for another placement while one is shown leaves the shown one's fallback as it is.
+		GameRun.Run("click CloseInterstitial");
+		Placement("first", 1, 0, new[] { "Heyzap", "Jalnovio" }).jalnovioDisplayAppId = "0";
+		Placement("second", 1, 0, new[] { "Applovin" });
+		MGAdsManager.getInstance().ShowAd("first");
+		MGAdsManager.getInstance().ShowAd("second");
+		GameRun.Run("wait 0.5");
+		Assert.True(GameRun.Active("InterstitialPopup"));
 	}
 
 	[Fact]

@@ -137,6 +137,8 @@ public class GameTests
 		Assert.Equal(2, ScreenController.getInstance().currentLevel.number);
 		Assert.Equal(GameController.status.START, GameRun.Status);
 		Assert.False(GameRun.Active("LostCollisionPanel"));
+		GameRun.Run("press Throttle", "release Throttle", "collide Truck_1", "call GameUIController HideLostPanel");
+		Assert.False(GameRun.Active("LostCollisionPanel"));
 	}
 
 	[Fact]

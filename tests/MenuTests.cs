@@ -117,6 +117,9 @@ public class MenuTests
 		Assert.Equal("page_active", dots[2].sprite2D.name);
 		GameRun.Run("click SlideLeft", "wait 1");
 		Assert.Equal(-3000, X("Modes"), 1);
+		GameRun.Run("click SlideRight", "wait 2", "click SlideRight", "wait 2");
+		Assert.Equal(0, X("Modes"), 1);
+		Assert.Equal("page_active", dots[0].sprite2D.name);
 	}
 
 	[Fact]

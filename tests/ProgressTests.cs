@@ -94,6 +94,7 @@ public class ProgressTests
 		Assert.Equal("00:02:05", MGTools.floatToTime(125.3f));
 		Assert.Equal("00:00:09", MGTools.floatToTime(9f));
 		Assert.Equal("00:10:00", MGTools.floatToTime(600f));
+		Assert.Equal("00:01:00", MGTools.floatToTime(59.7f));
 		// Jalnovio takes the first of a shuffled list: over many shuffles the first one changes.
 		var firsts = new System.Collections.Generic.HashSet<int>();
 		for (int i = 0; i < 50; i++) firsts.Add(MGTools.Shuffle(new System.Collections.Generic.List<int> { 1, 2, 3, 4, 5 })[0]);

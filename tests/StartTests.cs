@@ -14,15 +14,19 @@ public class StartTests
 
 	/// <summary>The ad-server stand-in on a free port of this machine.</summary>
 	static string Server() {
-		if (server == null) {
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = AdServer.Start(port, AppContext.BaseDirectory, serverOutput);
-		}
-		return "http://127.0.0.1:" + server.Prefixes.First().Split(':')[2].TrimEnd('/');
+		if (server == null) server = Listen(AppContext.BaseDirectory);
+		return Url(server);
 	}
+
+	static HttpListener Listen(string folder) {
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return AdServer.Start(port, folder, serverOutput);
+	}
+
+	static string Url(HttpListener listener) { return "http://127.0.0.1:" + listener.Prefixes.First().Split(':')[2].TrimEnd('/'); }
 
 	static string ServerLog(int from = 0) { lock (serverOutput) return serverOutput.ToString().Substring(from); }
 
@@ -63,7 +67,23 @@ public class StartTests
 		int loads = Host.LogLines.Count(l => l == "AdMob: load ADMOB_UNIT_ID");
 		MGAdsManager.getInstance().CacheAd("gamepause");
 		Assert.Equal(loads + 1, Host.LogLines.Count(l => l == "AdMob: load ADMOB_UNIT_ID"));
+		Assert.True(MGAdsManager.getInstance().isCached("gamepause"));
+		// AdMob's failure comes after the menu ad was displayed.
+		GameRun.Run("wait 0.1");
 		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void StartUpReachesMenuWhenAPlacementOrBannerMissesAValue() {
+		string folder = Path.Combine(Path.GetTempPath(), "truck-server-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "placements.xml"), File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "placements.xml"))
+			.Replace("name=\"gamepause\" interval=\"1\" skip=\"0\"", "name=\"gamepause\" interval=\"1\""));
+		File.WriteAllText(Path.Combine(folder, "banners.xml"), File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "banners.xml"))
+			.Replace("timestamp=\"1700000300\"", "timestamp=\"soon\""));
+		HttpListener incomplete = Listen(folder);
+		try { GameRun.Start(Url(incomplete)); } finally { incomplete.Stop(); }
+		Assert.Equal(2, MGAdsManager.getInstance().activePlacements["menu"].interval);
 	}
 
 	[Fact]

@@ -30,8 +30,8 @@ public class AchievementsUnlocked : MonoBehaviour {
 	{
 		Debug.Log("OpenPopup");
 		list.Add(type);
-		// Setting the flag lets the poll show the next queued entry.
-		isPopupOpen = true;
+		// Setting the flag lets the poll show the next queued entry, unless one is on screen.
+		if(!popup.activeSelf) isPopupOpen = true;
 	}
 	
 	private void ShowPopup(string type)

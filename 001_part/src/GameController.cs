@@ -151,7 +151,7 @@ public class GameController : MonoBehaviour {
     
     public void restartGame(){
         truck.GetComponent<Vehicle>().restart();
-        GameLevel gameLevel = GameObject.FindObjectOfType<GameLevel>();
+        GameLevel gameLevel = level.GetComponent<GameLevel>();
         truck.transform.position = gameLevel.GetVehiclePosition ().position;
         truck.transform.rotation = gameLevel.GetVehiclePosition ().rotation;
 

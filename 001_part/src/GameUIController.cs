@@ -98,10 +98,12 @@ public class GameUIController : MonoBehaviour {
     }
     
     /// <summary>
-    /// Hides endPanel and leaves both lost panels as they are.
+    /// Hides endPanel and both lost panels.
     /// </summary>
     public void HideLostPanel(){
         NGUITools.SetActive(endPanel, false);
+        NGUITools.SetActive(lostTimePanel, false);
+        NGUITools.SetActive(lostCollisionPanel, false);
     }
 
     public void showScore(){

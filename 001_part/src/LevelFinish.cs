@@ -92,8 +92,7 @@ public class LevelFinish : MonoBehaviour {
 			vehiclePointsCounter++;
 			Debug.Log(parkingDifficulty);
 			
-			// Fires only on the exact count; a later exit and re-entry can start a second delay
-			// coroutine.
+			// Fires only on the exact count; an exit stops the delay, so a re-entry starts it anew.
 			if(parkingDifficulty == vehiclePointsCounter){
 				Debug.Log("StartCoroutine");
 				GameIcons.getInstance().showParkingIcon();
@@ -105,9 +104,9 @@ public class LevelFinish : MonoBehaviour {
 
 	void OnTriggerExit(Collider col) {
 		if(col.gameObject.tag == "Check"){
-			// Any point leaving cancels the parking icon, and the count drops so the delayed check
-			// fails.
+			// Any point leaving cancels the parking icon and the delayed check.
 			GameIcons.getInstance().hide();	
+			StopAllCoroutines();
 			vehiclePointsCounter--;
 		}
 	}

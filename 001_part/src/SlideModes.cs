@@ -26,7 +26,7 @@ public class SlideModes : MonoBehaviour {
 		isAnimated = true;
 		
 		// Each click moves 1500 from the negated clip offset. Going left from offset 1500 springs
-		// to -3000; going right from 3000 springs to -1500.
+		// to -3000; going right from 1500 springs to 0.
 		float offset = springPanel.GetComponent<UIPanel>().clipOffset.x;
 		if(direction == directions.LEFT){
 			if(offset < 2900){
@@ -36,7 +36,7 @@ public class SlideModes : MonoBehaviour {
 				isAnimated = false;
 			}
 		}else{
-			if(offset > 1500){
+			if(offset > 100){
 				SpringPanel tween = SpringPanel.Begin(springPanel,  new Vector3(offset*-1+1500, 0, 0), 6.0f);
 				tween.onFinished = Completed;
 			}else{

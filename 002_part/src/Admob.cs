@@ -28,7 +28,7 @@ public class MGAdmobListener : MonoBehaviour {
 		foreach(KeyValuePair<string, InterstitialAd> pair2 in ads) {
 			if(interstitial == pair2.Value) {
 				MGAdsManager.getInstance ().AdError (pair2.Key, MGAdmobManager.getInstance ());
-				break;
+				return;
 			}
 
 		}
@@ -55,7 +55,6 @@ public class MGAdmobListener : MonoBehaviour {
 		Debug.Log ("ADMOBN Closed");
 		currentRequest = (InterstitialAd)sender;
 
-		MGAdmobManager.getInstance ().CacheSingleAd (currentRequest);
 		Dictionary<string, InterstitialAd> ads = MGAdmobManager.getInstance ().ads;		
 		foreach(KeyValuePair<string, InterstitialAd> pair2 in ads) {
 			if(currentRequest == pair2.Value) {
@@ -65,6 +64,7 @@ public class MGAdmobListener : MonoBehaviour {
 			}
 
 		}
+		MGAdmobManager.getInstance ().CacheSingleAd (currentRequest);
 		MGAdsManager.getInstance ().AdClosed (null, MGAdmobManager.getInstance ());
 	}
 
@@ -168,7 +168,7 @@ public class MGAdmobManager : MGAdsNetwork {
 		Debug.Log ("Cache ALL");
 		Debug.Log (ads.Count);
 
-		foreach(KeyValuePair<string, InterstitialAd> pair in ads) {
+		foreach(KeyValuePair<string, InterstitialAd> pair in ads.ToList()) {
 			Debug.Log (pair.Key);
 			if (!pair.Value.IsLoaded ()) {
 				Debug.Log ("NOT LOADED");
@@ -205,6 +205,7 @@ public class MGAdmobManager : MGAdsNetwork {
 					ads [placement.name].AdFailedToLoad -= new EventHandler<AdFailedToLoadEventArgs> (listener.HandleInterstitialFailedToLoad);
 					ads [placement.name].AdOpened -= new EventHandler<EventArgs> (listener.HandleAdOpened);
 					ads [placement.name].AdClosed -= new EventHandler<EventArgs> (listener.HandleAdClosed);
+					ads [placement.name].Destroy ();
 					ads [placement.name] = ad;
 
 

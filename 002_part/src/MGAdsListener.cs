@@ -194,7 +194,7 @@ public class MGAdsListener : MonoBehaviour
                                                 currentPlacement.interval = int.Parse(placement.Attributes["interval"].Value);
                                                 // Missing attributes or non-numeric values throw
                                                 // NullReferenceException or FormatException, which
-                                                // the XmlException catch does not handle.
+                                                // the catch below handles as it does bad XML.
                                                 currentPlacement.skip = int.Parse(placement.Attributes["skip"].Value);
                                                 // find all available sockets (depth, weight) for placement
                                                 XmlNodeList sockets = placement.ChildNodes;
@@ -250,11 +250,11 @@ public class MGAdsListener : MonoBehaviour
                                         }
                                         
                         }
-                } catch (XmlException e)
+                } catch (System.Exception e)
                 {
                         Debug.Log(e.Message);
                 }
-                // Runs after both success and XML errors so Menu loading is never blocked.
+                // Runs after both success and errors so Menu loading is never blocked.
                 Init();
         }
         /// <summary>
@@ -340,11 +340,11 @@ public class MGAdsListener : MonoBehaviour
                                                 }
                          }
 
-				} catch (XmlException e)
+				} catch (System.Exception e)
                 {
                         Debug.Log(e.Message);
                 }
-                // Called after success or XML error, so Menu still opens.
+                // Called after success or any error, so Menu still opens.
                 BannerInit();
         }
 	
@@ -360,12 +360,11 @@ public class MGAdsListener : MonoBehaviour
                                                 if (www.error == null)
                                                 {
                                                         Debug.Log(inter._position);
-                                                        // Adjusts the downloaded texture;
-                                                        // LoadImageIntoTexture then decodes into the target
-                                                        // texture.
-                                                        www.texture.mipMapBias = 0.0f;
-                                                        www.texture.Compress(false);
+                                                        // LoadImageIntoTexture decodes into the target
+                                                        // texture, which is then adjusted.
                                                         www.LoadImageIntoTexture(inter.GetImageTexture());
+                                                        inter.GetImageTexture().mipMapBias = 0.0f;
+                                                        inter.GetImageTexture().Compress(false);
                                                 }
         }
 
@@ -380,9 +379,9 @@ public class MGAdsListener : MonoBehaviour
                                                 if (www.error == null)
                                                 {
                                                         Debug.Log(banner._position);
-                                                        www.texture.mipMapBias = 0.0f;
-                                                        www.texture.Compress(false);
                                                         www.LoadImageIntoTexture(banner.GetImageTexture());
+                                                        banner.GetImageTexture().mipMapBias = 0.0f;
+                                                        banner.GetImageTexture().Compress(false);
                                                 }
         }
 

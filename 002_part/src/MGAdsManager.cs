@@ -94,9 +94,10 @@ public class MGAdsManager
 																// but counts as a skip, so the first skip requests
 																// never show an ad.
 																if (placement.CanShow ()) {
-																				currentSocket = placement.GetSocket ();                                                                
-																				if (currentSocket != null) {
+																				MGAdsSocket socket = placement.GetSocket ();                                                                
+																				if (socket != null) {
 																								if (!isShowingAd) {
+																												currentSocket = socket;
 																												currentAd = 0;
 																												currentPlacement = placement;
 																												// Uses the network at position 0; if no network has
@@ -107,12 +108,13 @@ public class MGAdsManager
 																												// keeps matching.
 																												if (placementIntervals [placement] % placement.interval == 0) {
 																																isShowingAd = true;
-																																// isShowingAd stays true when the network is
-																																// missing; only AdError, AdDisplayed or AdClosed
-																																// clear it.
+																																// A missing network counts as its error, so the
+																																// next network is asked.
 																																if (network != null) {
 																																				Debug.Log ("Is network cached? : " + network.isCached (placement));
 																																				network.ShowAd (placement);
+																																} else {
+																																				AdError (placement.name, null);
 																																}
 																												} else {
 																																if (placementIntervals.ContainsKey (currentPlacement)) {
@@ -204,9 +206,13 @@ public class MGAdsManager
 								if (OnAdError != null) {
 												OnAdError ();
 								}
-								if (currentSocket != null) {
+								if (currentSocket != null && currentPlacement != null) {
 												Debug.Log (currentPlacement.name);
 												Debug.Log (currentAd + " " + currentSocket.GetNetworksList ().Count);
+												// Another placement's error leaves the current request as it is.
+												if (location != null && location != currentPlacement.name) {
+																return;
+												}
 												// Positions are assumed to run from 0 with no gaps,
 												// because currentAd is used as a dictionary key.
 												if (currentAd + 1 < currentSocket.GetNetworksList ().Count) {
@@ -216,19 +222,22 @@ public class MGAdsManager
 																// runs; otherwise only errors for the current
 																// placement move on.
 																if (location == null) {
-																				// currentAd has already moved on even if the next
-																				// network is null, so a later error will try the
-																				// position after it.
+																				// A missing next network counts as its error, so
+																				// the one after it is asked.
 																				MGAdsNetwork cNetwork = GetNetwork (currentSocket.GetNetworks () [currentAd]);
 																				if (cNetwork != null) {
 																								Debug.Log ("Is network cached? : " + cNetwork.isCached (currentPlacement));
 																								cNetwork.ShowAd (currentPlacement);
+																				} else {
+																								AdError (location, null);
 																				}
 																} else if (location == currentPlacement.name) {
 																				MGAdsNetwork cNetwork = GetNetwork (currentSocket.GetNetworks () [currentAd]);
 																				if (cNetwork != null) {
 																								Debug.Log ("Is network cached? : " + cNetwork.isCached (currentPlacement));
 																								cNetwork.ShowAd (currentPlacement);
+																				} else {
+																								AdError (location, null);
 																				}
 																}
 												} else {

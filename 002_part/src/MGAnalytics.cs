@@ -129,14 +129,14 @@ public class MGAnalytics : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Values are appended unescaped, and only spaces become '+'. For example, device "iPhone 5"
-	/// becomes "&amp;device=iPhone+5". The t parameter is seconds since startup.
+	/// Values are URL-escaped, so spaces become '+'. For example, device "iPhone 5" becomes
+	/// "&amp;device=iPhone+5". The t parameter is seconds since startup.
 	/// </summary>
 	private IEnumerator SendData( EVENTTYPE eventType, Dictionary<string, string> parameters ) {
 		string paramStr = string.Empty;
 		paramStr += "&event=" + eventType.ToString();
 		foreach (KeyValuePair<string, string> kvp in parameters) {
-			paramStr += "&"+kvp.Key+"="+kvp.Value;
+			paramStr += "&"+kvp.Key+"="+WWW.EscapeURL(kvp.Value);
 		}
 
 		paramStr = paramStr.Replace(" ", "+");

@@ -138,11 +138,13 @@ public class MGBanners
 			XmlSerializer serializer = new XmlSerializer (typeof(List<BannerData>));
 			FileStream file = File.Open (Application.persistentDataPath + "/bannersInfo.dat", FileMode.Open);
 			
-			if (file.Length > 0) {
-				bannersData = (List<BannerData>)serializer.Deserialize (file);
+			try {
+				if (file.Length > 0) {
+					bannersData = (List<BannerData>)serializer.Deserialize (file);
+				}
+			} finally {
+				file.Close ();
 			}
-			
-			file.Close ();
 		}
 	}
 

@@ -130,11 +130,13 @@ public class MGInterstitials
 			XmlSerializer serializer = new XmlSerializer (typeof(List<InterstitialData>));
 			FileStream file = File.Open (infoFile, FileMode.Open);
 
-			if (file.Length > 0) {
-				interstitialData = (List<InterstitialData>)serializer.Deserialize (file);
+			try {
+				if (file.Length > 0) {
+					interstitialData = (List<InterstitialData>)serializer.Deserialize (file);
+				}
+			} finally {
+				file.Close ();
 			}
-
-			file.Close ();
 		}
 	}
 

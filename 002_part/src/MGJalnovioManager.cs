@@ -72,13 +72,16 @@ public class MGJalnovioManager : MGAdsNetwork {
         // "0" means any app; otherwise the id must parse as an int or int.Parse throws.
         if (appID != "0"){
             // Every interstitial matching the app id fires the event, so duplicates show more than
-            // once, and no match reports no error.
+            // once, and no match reports an error.
+            bool shown = false;
             foreach (MGJalnovioInterstitial interstitial in interstitials) {
                 if (interstitial.AppId == int.Parse(appID))
                 {
                     OnShowJalnovioAd(placement, interstitial);
+                    shown = true;
                 }
             }
+            if (!shown) MGAdsManager.getInstance().AdError(placement.name,getInstance());
         }
         else if(interstitials.Count > 0)
         {
@@ -99,8 +102,9 @@ public class MGJalnovioManager : MGAdsNetwork {
     }
 
 	public override void CacheAd(MGAdsPlacementObject placement){
-		// Nothing is downloaded here; the flag is only set.
+		// Nothing is downloaded here; the placement is registered and the flag set.
 		if( !isCached(placement) ) {
+			placements[placement.name] = placement.jalnovioDisplayAppId;
 			_isCached = true;
 		}
 	}

@@ -5,10 +5,11 @@ using System.Collections.Generic;
 public class MGTools : MonoBehaviour {
 
 	/// <summary>
-	/// Hours are always "00". For example, 125.3 gives seconds round(5.3)=5 and minutes
-	/// round(120.3/60)=2, so "00:02:05".
+	/// Hours are always "00". The time is rounded to whole seconds first, so 125.3 gives "00:02:05"
+	/// and 59.7 gives "00:01:00".
 	/// </summary>
 	public static string floatToTime( float time ){
+		time = Mathf.Round(time);
 		string sec = string.Empty;
 		string min = string.Empty;
 		int seconds = (int)Mathf.Round(time %60);
@@ -18,13 +19,13 @@ public class MGTools : MonoBehaviour {
 		return "00:"+min+":"+sec;
 	}
 	
+	static System.Random rng = new System.Random();
+
 	/// <summary>
 	/// In-place Fisher–Yates shuffle that returns the same list. Empty and one-item lists come back
 	/// unchanged.
 	/// </summary>
 	public static List<T> Shuffle<T> (List<T> list){
-
-		System.Random rng = new System.Random();
 
         int n = list.Count;
         while (n > 1){

@@ -19,6 +19,7 @@ public class SingleLevel : ScriptableObject {
     private bool _unlocked;
     private bool completed;
     private int _highscore;
+    private int _score;
 
     /// <summary>
     /// Shared by all levels; the stars and score setters raise it, and nothing in this class lowers
@@ -70,7 +71,7 @@ public class SingleLevel : ScriptableObject {
         set
         {
             newData = true;
-            _stars = value;
+            _score = value;
             PlayerPrefs.SetInt("level_" + number + "_score", value);
         }
     }

@@ -98,8 +98,7 @@ public class SoundManager {
 			_source.volume = _musicVolume;
 			_source.clip = (AudioClip)_music[name];
 			_source.Play();
-			// Starts a fade-in that Update raises by deltaTime per frame. It reaches 1.0 after
-			// about one second.
+			// Starts a fade-in that Update raises by deltaTime per frame, up to the music volume.
 			_volume = 0.0f;
 			_playStatus = "start";
 		}
@@ -116,9 +115,9 @@ public class SoundManager {
 	
 	public void Update(){
 		if (_playStatus == "start"){
-			if (_volume < 1.0f){
+			if (_volume < _musicVolume){
 				_volume += Time.deltaTime;
-				_source.volume = _volume;
+				_source.volume = Mathf.Clamp(_volume, 0, _musicVolume);
 			} else {
 				_playStatus = "playing";
 			}
