@@ -362,9 +362,10 @@ public class MGAdsListener : MonoBehaviour
                                                         Debug.Log(inter._position);
                                                         // LoadImageIntoTexture decodes into the target
                                                         // texture, which is then adjusted.
-                                                        www.LoadImageIntoTexture(inter.GetImageTexture());
-                                                        inter.GetImageTexture().mipMapBias = 0.0f;
-                                                        inter.GetImageTexture().Compress(false);
+                                                        Texture2D texture = inter.GetImageTexture();
+                                                        www.LoadImageIntoTexture(texture);
+                                                        texture.mipMapBias = 0.0f;
+                                                        texture.Compress(false);
                                                 }
         }
 
@@ -379,9 +380,10 @@ public class MGAdsListener : MonoBehaviour
                                                 if (www.error == null)
                                                 {
                                                         Debug.Log(banner._position);
-                                                        www.LoadImageIntoTexture(banner.GetImageTexture());
-                                                        banner.GetImageTexture().mipMapBias = 0.0f;
-                                                        banner.GetImageTexture().Compress(false);
+                                                        Texture2D texture = banner.GetImageTexture();
+                                                        www.LoadImageIntoTexture(texture);
+                                                        texture.mipMapBias = 0.0f;
+                                                        texture.Compress(false);
                                                 }
         }
 
