@@ -25,9 +25,9 @@ public class MGAdmobListener : MonoBehaviour {
 		InterstitialAd interstitial = (InterstitialAd)sender;
 
 		Dictionary<string, InterstitialAd> ads = MGAdmobManager.getInstance ().ads;		
-		foreach(KeyValuePair<string, InterstitialAd> pair2 in ads) {
-			if(interstitial == pair2.Value) {
-				MGAdsManager.getInstance ().AdError (pair2.Key, MGAdmobManager.getInstance ());
+		foreach(KeyValuePair<string, InterstitialAd> pair in ads) {
+			if(interstitial == pair.Value) {
+				MGAdsManager.getInstance ().AdError (pair.Key, MGAdmobManager.getInstance ());
 				return;
 			}
 
@@ -40,9 +40,9 @@ public class MGAdmobListener : MonoBehaviour {
 		Debug.Log ("ADMOBN OPEN");
 		InterstitialAd interstitial = (InterstitialAd)sender;
 		Dictionary<string, InterstitialAd> ads = MGAdmobManager.getInstance ().ads;		
-		foreach(KeyValuePair<string, InterstitialAd> pair2 in ads) {
-			if(interstitial == pair2.Value) {
-				MGAdsManager.getInstance ().AdDisplayed (pair2.Key, MGAdmobManager.getInstance ());
+		foreach(KeyValuePair<string, InterstitialAd> pair in ads) {
+			if(interstitial == pair.Value) {
+				MGAdsManager.getInstance ().AdDisplayed (pair.Key, MGAdmobManager.getInstance ());
 				break;
 			}
 
@@ -56,9 +56,9 @@ public class MGAdmobListener : MonoBehaviour {
 		currentRequest = (InterstitialAd)sender;
 
 		Dictionary<string, InterstitialAd> ads = MGAdmobManager.getInstance ().ads;		
-		foreach(KeyValuePair<string, InterstitialAd> pair2 in ads) {
-			if(currentRequest == pair2.Value) {
-				MGAdsManager.getInstance ().AdClosed (pair2.Key, MGAdmobManager.getInstance ());
+		foreach(KeyValuePair<string, InterstitialAd> pair in ads) {
+			if(currentRequest == pair.Value) {
+				MGAdsManager.getInstance ().AdClosed (pair.Key, MGAdmobManager.getInstance ());
 
 				break;
 			}
@@ -115,15 +115,15 @@ public class MGAdmobManager : MGAdsNetwork {
 	public void AddAds(MGAdsConfig config) {
 		foreach(MGAdsConfig.AdmobRecord record in config.admobPlacements) {
 
-			bool b = false;
+			bool usesAdmob = false;
 			foreach(MGAdsSocket socket in record.MGplacement.sockets) {
-				foreach(KeyValuePair<int, MGAdsNetworkObject> pair2 in socket.GetNetworks()) {
-					if (pair2.Value.name == this.name) {
-						b = true;
+				foreach(KeyValuePair<int, MGAdsNetworkObject> pair in socket.GetNetworks()) {
+					if (pair.Value.name == this.name) {
+						usesAdmob = true;
 					}
 				}
 			}
-			if (b) {
+			if (usesAdmob) {
 				placementsObjects.Add (record.MGplacement.name, record.MGplacement);
 				placements.Add (record.MGplacement.name, record.placementId);
 				CacheAd (record.MGplacement);

@@ -117,9 +117,9 @@ public class MGAdsListener : MonoBehaviour
                         if (init || loadedNetworks.Contains ("Admob")) {
 							// Here the listener is created first because the manager's Init takes
 							// it as an argument.
-							MGAdmobListener adcolonyListener = gameObject.AddComponent<MGAdmobListener> ();
-                            adcolonyListener.Init ();
-							MGAdmobManager.getInstance ().Init (getConfig(),adcolonyListener);
+							MGAdmobListener admobListener = gameObject.AddComponent<MGAdmobListener> ();
+                            admobListener.Init ();
+							MGAdmobManager.getInstance ().Init (getConfig(),admobListener);
 							
                         }
                         if (init || loadedNetworks.Contains ("Heyzap")) {

@@ -34,10 +34,10 @@ public class ModeSelection : MonoBehaviour {
 		
 		NGUITools.SetActive(levelsSelection.gameObject, true);
 		
-		UIPlayTween tungstenPlaySpeed = new UIPlayTween();
-		tungstenPlaySpeed.tweenGroup = 0;
-		tungstenPlaySpeed.tweenTarget = levelsSelection.gameObject;
-		tungstenPlaySpeed.Play(true);
+		UIPlayTween levelsTween = new UIPlayTween();
+		levelsTween.tweenGroup = 0;
+		levelsTween.tweenTarget = levelsSelection.gameObject;
+		levelsTween.Play(true);
 		levelsSelection.Init();
 	}
 }
