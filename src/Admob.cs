@@ -17,7 +17,6 @@ public class MGAdmobListener : MonoBehaviour {
 
 	public void HandleInterstitialLoaded(object sender, EventArgs args) {
 		Debug.Log ("ADMOB LOADED");
-		InterstitialAd interstitial = (InterstitialAd)sender;
 	}
 
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args) {

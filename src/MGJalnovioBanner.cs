@@ -30,9 +30,7 @@ public class MGJalnovioBanner : ScriptableObject {
 
     public static MGJalnovioBanner GetBanner(int position)
     {
-        MGJalnovioBanner bannerInstance = (MGJalnovioBanner)Resources.Load("Ads/Banners/Data/"+position, typeof(MGJalnovioBanner));
-     
-        return bannerInstance;
+        return (MGJalnovioBanner)Resources.Load("Ads/Banners/Data/"+position, typeof(MGJalnovioBanner));
     }
 	
 	/// <summary>
@@ -98,9 +96,7 @@ public class MGJalnovioBanner : ScriptableObject {
 	public Texture2D GetImageTexture()
 	{
 		
-		Texture2D bannerTexture = (Texture2D)Resources.Load("Ads/Banners/Images/" + FilePath, typeof(Texture2D));
-		
-		return bannerTexture;
+		return (Texture2D)Resources.Load("Ads/Banners/Images/" + FilePath, typeof(Texture2D));
 	}
 	
 	public Sprite GetImage()
@@ -108,9 +104,7 @@ public class MGJalnovioBanner : ScriptableObject {
 		Texture2D bannerTexture = GetImageTexture();
 		
 		// Throws if no texture exists for FilePath.
-		Sprite bannerSprite = Sprite.Create(bannerTexture, new Rect(0, 0, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f));
-		
-		return bannerSprite;
+		return Sprite.Create(bannerTexture, new Rect(0, 0, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f));
 	}
 	
 	/// <summary>

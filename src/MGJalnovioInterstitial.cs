@@ -46,9 +46,7 @@ public class MGJalnovioInterstitial : ScriptableObject {
     public static MGJalnovioInterstitial GetInterstitial(int position)
     {
         // Looks up the asset by slot number as its resource name.
-        MGJalnovioInterstitial interInstance = (MGJalnovioInterstitial)Resources.Load("Ads/Interstitials/Data/" + position, typeof(MGJalnovioInterstitial));
-
-        return interInstance;
+        return (MGJalnovioInterstitial)Resources.Load("Ads/Interstitials/Data/" + position, typeof(MGJalnovioInterstitial));
     }
 	
 	/// <summary>
@@ -115,9 +113,7 @@ public class MGJalnovioInterstitial : ScriptableObject {
     public Texture2D GetImageTexture()
     {
 
-        Texture2D bannerTexture = (Texture2D)Resources.Load("Ads/Interstitials/Images/" + FilePath, typeof(Texture2D));
-
-        return bannerTexture;
+        return (Texture2D)Resources.Load("Ads/Interstitials/Images/" + FilePath, typeof(Texture2D));
     }
 
     public Sprite GetImage()
@@ -125,9 +121,7 @@ public class MGJalnovioInterstitial : ScriptableObject {
         Texture2D bannerTexture = GetImageTexture();
 
         // Full-texture sprite with a centred pivot.
-        Sprite bannerSprite = Sprite.Create(bannerTexture, new Rect(0, 0, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f));
-
-        return bannerSprite;
+        return Sprite.Create(bannerTexture, new Rect(0, 0, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f));
     }
 	
 	/// <summary>
