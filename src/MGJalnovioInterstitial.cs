@@ -50,43 +50,44 @@ public class MGJalnovioInterstitial : ScriptableObject {
     }
 	
 	/// <summary>
-	/// When an asset with the same app id and timestamp exists, its values swap with bannerUpdate
-	/// and no download is needed; otherwise bannerUpdate takes the new values and true is returned.
+	/// When an asset with the same app id and timestamp exists, its values swap with
+	/// interstitialUpdate and no download is needed; otherwise interstitialUpdate takes the new
+	/// values and true is returned.
 	/// </summary>
-	public static bool IsDownloadNeeded(int appId, string path, string link, int timestamp, MGJalnovioInterstitial bannerUpdate){
-		MGJalnovioInterstitial[] banners = GetInterstitials();
+	public static bool IsDownloadNeeded(int appId, string path, string link, int timestamp, MGJalnovioInterstitial interstitialUpdate){
+		MGJalnovioInterstitial[] interstitials = GetInterstitials();
 		
-		foreach(MGJalnovioInterstitial banner in banners){
-			if(banner.AppId == appId && banner.Timestamp == timestamp){
+		foreach(MGJalnovioInterstitial interstitial in interstitials){
+			if(interstitial.AppId == appId && interstitial.Timestamp == timestamp){
 				
-                int tmpAppId = bannerUpdate.AppId;
-                string tmpPath = bannerUpdate.Path;
-                string tmpLink = bannerUpdate.Link;
-                int tmpTimestamp = bannerUpdate.Timestamp;
+                int tmpAppId = interstitialUpdate.AppId;
+                string tmpPath = interstitialUpdate.Path;
+                string tmpLink = interstitialUpdate.Link;
+                int tmpTimestamp = interstitialUpdate.Timestamp;
                 // The file path swaps too, so the image follows its data to the new slot.
-                string tmpFilePath = bannerUpdate.FilePath;
+                string tmpFilePath = interstitialUpdate.FilePath;
 				
-                bannerUpdate.AppId = banner.AppId;
-                bannerUpdate.Path = banner.Path;
-                bannerUpdate.Link = banner.Link;
-                bannerUpdate.Timestamp = banner.Timestamp;
-                bannerUpdate.FilePath = banner.FilePath;
+                interstitialUpdate.AppId = interstitial.AppId;
+                interstitialUpdate.Path = interstitial.Path;
+                interstitialUpdate.Link = interstitial.Link;
+                interstitialUpdate.Timestamp = interstitial.Timestamp;
+                interstitialUpdate.FilePath = interstitial.FilePath;
 				
-                banner.AppId = tmpAppId;
-                banner.Path = tmpPath;
-                banner.Link = tmpLink;
-                banner.Timestamp = tmpTimestamp;
-                banner.FilePath = tmpFilePath;
+                interstitial.AppId = tmpAppId;
+                interstitial.Path = tmpPath;
+                interstitial.Link = tmpLink;
+                interstitial.Timestamp = tmpTimestamp;
+                interstitial.FilePath = tmpFilePath;
 				
 				return false;				
 			}
 		}
 		
         // File path is kept, so the new image must be saved under this slot's name.
-        bannerUpdate.AppId = appId;
-        bannerUpdate.Path = path;
-        bannerUpdate.Link = link;
-        bannerUpdate.Timestamp = timestamp;
+        interstitialUpdate.AppId = appId;
+        interstitialUpdate.Path = path;
+        interstitialUpdate.Link = link;
+        interstitialUpdate.Timestamp = timestamp;
 		
 		return true;
 	}
@@ -118,10 +119,10 @@ public class MGJalnovioInterstitial : ScriptableObject {
 
     public Sprite GetImage()
     {
-        Texture2D bannerTexture = GetImageTexture();
+        Texture2D interstitialTexture = GetImageTexture();
 
         // Full-texture sprite with a centred pivot.
-        return Sprite.Create(bannerTexture, new Rect(0, 0, bannerTexture.width, bannerTexture.height), new Vector2(0.5f, 0.5f));
+        return Sprite.Create(interstitialTexture, new Rect(0, 0, interstitialTexture.width, interstitialTexture.height), new Vector2(0.5f, 0.5f));
     }
 	
 	/// <summary>
