@@ -123,13 +123,13 @@ public class Levels : MonoBehaviour {
 			// LEVEL BADGES
 			if(PlayerPrefs.HasKey(difficulty.ToString()+"_"+type.ToString()+"_"+truckType.ToString()+"_"+levelNum)){
 				string res = PlayerPrefs.GetString(difficulty.ToString()+"_"+type.ToString()+"_"+truckType.ToString()+"_"+levelNum);
-				if (res[0]=="1"[0]){
+				if (res[0]=='1'){
 					speedBadge = true;
 				}
-				if (res[1]=="1"[0]){
+				if (res[1]=='1'){
 					parkingBadge = true;
 				}
-				if (res[2]=="1"[0]){
+				if (res[2]=='1'){
 					cleanBadge = true;
 				}
 				
@@ -177,21 +177,21 @@ public class Levels : MonoBehaviour {
 			string res = PlayerPrefs.GetString(difficulty.ToString()+"_"+type.ToString()+"_"+truckType.ToString()+"_"+number);
 			string res2 = string.Empty;
 			// Save badges
-			if (speedBadge && res[0]=="0"[0]){
+			if (speedBadge && res[0]=='0'){
 				res2 += "1";
 				newBadgeAchieved = true;
 				starsALL += 1;
 			} else {
 				res2 += res[0];
 			}
-			if (parkingBadge && res[1]=="0"[0]){
+			if (parkingBadge && res[1]=='0'){
 				res2 += "1";
 				newBadgeAchieved = true;
 				starsALL += 1;
 			} else {
 				res2 += res[1];
 			}
-			if (cleanBadge && res[2]=="0"[0]){
+			if (cleanBadge && res[2]=='0'){
 				res2 += "1";
 				newBadgeAchieved = true;
 				starsALL += 1;
