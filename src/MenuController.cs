@@ -179,7 +179,7 @@ public class MenuController : MonoBehaviour {
 		if(currentHelpScreen == 1){
 			NGUITools.SetActive(helpLeftArrow, false);
 		}
-		if(currentHelpScreen == 5){
+		if(currentHelpScreen == helpPositions.Length){
 			NGUITools.SetActive(helpRightArrow, false);
 		}
 	}
@@ -210,7 +210,7 @@ public class MenuController : MonoBehaviour {
 		// Stops at the last page, so currentHelpScreen-1 stays a valid index.
 		if (currentHelpScreen < helpPositions.Length) {
 			currentHelpScreen ++;
-			if(currentHelpScreen == 5){
+			if(currentHelpScreen == helpPositions.Length){
 				NGUITools.SetActive(helpRightArrow, false);
 			} else {
 				NGUITools.SetActive(helpRightArrow, true);
@@ -238,7 +238,7 @@ public class MenuController : MonoBehaviour {
 	public void nextTruck(){
 		if (currentTruckScreen < truckPositions.Length) {
 			currentTruckScreen ++;
-			if(currentTruckScreen == 3){
+			if(currentTruckScreen == truckPositions.Length){
 				NGUITools.SetActive(truckRightArrow, false);
 			} else {
 				NGUITools.SetActive(truckRightArrow, true);

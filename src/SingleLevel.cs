@@ -32,7 +32,7 @@ public class SingleLevel : ScriptableObject {
         // A missing Levels/Level_ asset for this number loads as null, and instantiating it then
         // throws.
         GameObject rGLevel = Resources.Load(levelsResourcesPath + number, typeof(GameObject)) as GameObject;
-        HierarchicalPrefabUtility.Instantiate( rGLevel, Vector3.zero, Quaternion.Euler(0,0,0));
+        HierarchicalPrefabUtility.Instantiate( rGLevel, Vector3.zero, Quaternion.identity);
         // This returns the prefab asset from Resources, not the instance created above.
         return rGLevel;
     }
