@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: MGAdsManager's rules, the networks, the banner and interstitial updates, the socket and cache files.</summary>
+/// <summary>MGAdsManager's rules, the networks, the banner and interstitial updates, the socket and cache files.</summary>
 public class AdsTests
 {
 	/// <summary>A network of the test's own: it records each show and answers as told.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7, 8, 9, 10: playing a level, driving, pause and restart, in-game icons and popups.</summary>
+/// <summary>Playing a level, driving, pause and restart, in-game icons and popups.</summary>
 public class GameTests
 {
 	static CarController Car { get { return GameController.getInstance().truck.GetComponent<CarController>(); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4, 5, 6, 11, 12: the menu's navigation, truck, mode and level choice, settings and purchases.</summary>
+/// <summary>The menu's navigation, truck, mode and level choice, settings and purchases.</summary>
 public class MenuTests
 {
 	static float X(string name) { return GameRun.Find(name).transform.localPosition.x; }

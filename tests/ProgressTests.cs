@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16, 18, 19: level progress, path followers, helpers.</summary>
+/// <summary>Level progress, path followers, helpers.</summary>
 public class ProgressTests
 {
 	static Levels.Level Level(int n) { return new Levels.Level(n, Levels.LevelTypes.NORMAL, Levels.TruckTypes.TRUCK_1, Levels.Difficulty.NORMAL); }

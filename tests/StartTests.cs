@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 13, 14, 15, 17: start-up, loaders, ads, analytics, rate and camera, editor menu.</summary>
+/// <summary>Start-up, loaders, ads, analytics, rate and camera, editor menu.</summary>
 public class StartTests
 {
 	static HttpListener server;
