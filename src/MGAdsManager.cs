@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 
-// manages awor ad system
+// manages our ad system
 // manages all network script
 // checks the status of the placements 
 // logic for switching among ads
