@@ -15,7 +15,7 @@ public class StarSlider : MonoBehaviour {
 		fromValue.text = ""+from;
 		toValue.text = ""+to;
 
-		float fromFloat = (float) from/ (float)to;
+		float fromFloat = (float) from/ to;
 		if(from == 0){
 			NGUITools.SetActive(fullSlider.gameObject, false);
 
